@@ -390,6 +390,9 @@ namespace setacl_int {
 
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)] [DispId(19)]
         public virtual extern int GetLastAPIError();
+
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _DSetACLEvents_MessageEventEventHandler MessageEvent;
     }
 
     /// <summary>
@@ -472,7 +475,6 @@ namespace setacl_int {
     /// the sink helper.
     /// </summary>
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void _DSetACLEvents_MessageEventEventHandler([MarshalAs(UnmanagedType.BStr)] string sMessage);
 
     /// <summary>
