@@ -127,8 +127,9 @@ namespace setacl_int {
                 messages.Add("Primary group: " + this.group);
             }
 
+            List<object> advised = new List<object>(this.sinks.Values);
             foreach (string message in messages) {
-                foreach (object sink in new List<object>(this.sinks.Values)) {
+                foreach (object sink in advised) {
                     ((_DSetACLEvents)sink).MessageEvent(message);
                 }
             }
