@@ -102,9 +102,10 @@ namespace setacl_int {
         public void remove_MessageEvent(_DSetACLEvents_MessageEventEventHandler _MessageEventDelegate) {
             Monitor.Enter(this);
             try {
-                // The count is read before the loop. At most one entry is removed, right before
-                // the loop breaks, so the index never goes past the shortened list.
-                int count = this.m_aEventSinkHelpers.Count;
+                // The count is read before the loop; with no list yet, or none after the last
+                // removal, it is 0 and the call is ignored. At most one entry is removed, right
+                // before the loop breaks, so the index never goes past the shortened list.
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 int num = 0;
                 if (0 < count) {
                     do {

@@ -68,6 +68,7 @@ public class SetACLTests {
     public void RemovingTheLastHandlerUnadvisesItsSink() {
         SetACL acl = NewComponent();
         List<string> heard = new List<string>();
+        acl.MessageEvent -= heard.Add; // before any was added: ignored
         acl.MessageEvent += heard.Add;
         try {
             acl.MessageEvent -= heard.Add;
