@@ -84,16 +84,14 @@ namespace setacl_int {
                 // Each handler gets its own sink object and its own Advise cookie. Adding the same
                 // delegate twice therefore advises twice and delivers each message twice until it
                 // is removed twice.
-                _DSetACLEvents_SinkHelper wrapperClassInstance = new _DSetACLEvents_SinkHelper();
-                int dwCookie = 0;
-                this.m_ConnectionPoint.Advise(wrapperClassInstance, out dwCookie);
+                _DSetACLEvents_SinkHelper sinkHelper = new _DSetACLEvents_SinkHelper();
                 // The cookie is stored on the sink so that remove_MessageEvent can pass it to
                 // Unadvise for this exact subscription.
-                wrapperClassInstance.m_dwCookie = dwCookie;
+                this.m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                 // The delegate is set after Advise returns. A message raised during Advise reaches
                 // a sink whose delegate is still null, and MessageEvent drops it.
-                wrapperClassInstance.m_MessageEventDelegate = _MessageEventDelegate;
-                this.m_aEventSinkHelpers.Add(wrapperClassInstance);
+                sinkHelper.m_MessageEventDelegate = _MessageEventDelegate;
+                this.m_aEventSinkHelpers.Add(sinkHelper);
             } finally {
                 Monitor.Exit(this);
             }
@@ -106,20 +104,19 @@ namespace setacl_int {
                 // removal, it is 0 and the call is ignored. At most one entry is removed, right
                 // before the loop breaks, so the index never goes past the shortened list.
                 int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
-                int num = 0;
+                int index = 0;
                 if (0 < count) {
                     do {
-                        _DSetACLEvents_SinkHelper _DSetACLEvents_SinkHelper =
-                            (_DSetACLEvents_SinkHelper)this.m_aEventSinkHelpers[num];
+                        _DSetACLEvents_SinkHelper sinkHelper = (_DSetACLEvents_SinkHelper)this.m_aEventSinkHelpers[index];
                         // Only the first sink whose delegate equals the given one is removed.
                         // Delegate equality compares the target and the method, not the reference.
                         // A delegate that was never added matches nothing and is ignored.
-                        if (_DSetACLEvents_SinkHelper.m_MessageEventDelegate != null &&
-                            _DSetACLEvents_SinkHelper.m_MessageEventDelegate.Equals(_MessageEventDelegate)) {
+                        if (sinkHelper.m_MessageEventDelegate != null &&
+                            sinkHelper.m_MessageEventDelegate.Equals(_MessageEventDelegate)) {
                             // The sink is taken out of the list before Unadvise. If Unadvise
                             // throws, the entry is already gone and will not be matched again.
-                            this.m_aEventSinkHelpers.RemoveAt(num);
-                            this.m_ConnectionPoint.Unadvise(_DSetACLEvents_SinkHelper.m_dwCookie);
+                            this.m_aEventSinkHelpers.RemoveAt(index);
+                            this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
                             // When the last sink has been removed, the connection point is
                             // released and both fields are cleared. The next add then starts over
                             // through Init.
@@ -132,8 +129,8 @@ namespace setacl_int {
                             break;
                         }
 
-                        num++;
-                    } while (num < count);
+                        index++;
+                    } while (index < count);
                 }
             } finally {
                 Monitor.Exit(this);
